@@ -222,6 +222,7 @@ public class UILoading : MonoSingleton<UILoading>
         if (arrData[1] != lastDownFileName)
         {
             m_currFileDown = 0;
+            lastDownFileName = arrData[1];
         }
         float dataKB = Convert.ToSingle(arrData[0]);
         m_currFileDown += dataKB;
