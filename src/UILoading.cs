@@ -180,6 +180,7 @@ public class UILoading : MonoSingleton<UILoading>
         m_updateing = true;
         m_slider.fillAmount = 0;
         m_alreadyDown = 0f;
+        m_currFileDown = 0f;
     }
 
     static bool m_updateAsset = false;

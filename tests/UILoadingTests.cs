@@ -108,6 +108,12 @@ public class UILoadingTests
         Assert.Equal(0.2f, Fill);
         Assert.Equal("20.00%", Text("progress/progress/Image/Text"));
 
+        Send("UpdateStart", "3|1536000");
+        Send("UpdateProgress", "100|a");
+        Send("UpdateDownload");
+        Frame();
+        Assert.Equal("正在更新...100kb/1500kb", Text("progress/Tips"));
+
         Send("UpdateFinish", "NOT");
         Assert.Equal("检查更新完毕，准备进入游戏。", Text("progress/Tips"));
         Assert.Contains("GameManager.OnResourceInited", log.ToString());
