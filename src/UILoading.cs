@@ -48,7 +48,7 @@ public class UILoading : MonoSingleton<UILoading>
 
         RectTransform root = inst.getSubRoot("UIFixedRoot");
         transform.SetParent(root);
-        transform.GetComponent<RectTransform>().transform.GetComponent<RectTransform>().anchorMax = Vector2.one;
+        transform.GetComponent<RectTransform>().anchorMax = Vector2.one;
         transform.GetComponent<RectTransform>().anchorMin = Vector2.zero;
         transform.GetComponent<RectTransform>().sizeDelta = Vector2.zero;
         transform.localPosition = Vector3.zero;
@@ -126,7 +126,7 @@ public class UILoading : MonoSingleton<UILoading>
         string[] arrData = data.Split(new char[] { ',' });
         int hasCompelet = Convert.ToInt32(arrData[0]);
         int total = Convert.ToInt32(arrData[1]);
-        float percent = (float)hasCompelet / (float)total;
+        float percent = (float)hasCompelet / total;
         m_tips.text = string.Format("正在释放资源，该过程不会消耗流量，请玩家耐心等待！");
         m_slider.fillAmount = percent;
         MyDebugger.Log(string.Format("OnExtractProgress:>{0}  {1}", percent, 624 * percent));
@@ -243,29 +243,28 @@ public class UILoading : MonoSingleton<UILoading>
     /// </summary>
     public void UpdateFailure(string data)
     {
-        string error = data;
-        if (error.Contains("unreachable"))
+        if (data.Contains("unreachable"))
         {
             m_msgtxt.text = string.Format("连接服务器失败，请检查当前网络状态。（1）");
             m_msgbox.SetActive(true);
             m_msgbox.transform.Find("Info/Start").gameObject.SetActive(false);
             m_msgbox.transform.Find("Info/Button").gameObject.SetActive(true);			
         }
-        else if (error.Contains("Timed out"))
+        else if (data.Contains("Timed out"))
         {
             m_msgtxt.text = string.Format("连接服务器失败，请检查当前网络状态。（2）");
             m_msgbox.SetActive(true);
             m_msgbox.transform.Find("Info/Start").gameObject.SetActive(false);
             m_msgbox.transform.Find("Info/Button").gameObject.SetActive(true);
         }
-        else if (error.Equals("Error"))
+        else if (data.Equals("Error"))
         {
             m_msgtxt.text = string.Format("连接服务器失败，请检查当前网络状态。（3）");
             m_msgbox.SetActive(true);
             m_msgbox.transform.Find("Info/Start").gameObject.SetActive(false);
             m_msgbox.transform.Find("Info/Button").gameObject.SetActive(true);
         }
-        else if (error.Equals(string.Empty))
+        else if (data.Equals(string.Empty))
         {
             m_tips.text = string.Format("更新完成");
             StartCoroutine(AssetMgr.Initialize(AppFacade.Instance.GetManager<GameManager>("GameManager").OnResourceInited));
