@@ -75,7 +75,7 @@ public class RoleAttr5D : Graphic
             }
             Vector3 v = V3RotateAround(pos[id], newAxis, angle[id]);
             child.localPosition = v;
-            vh.AddVert(child.localPosition, color32, new Vector2(0, 0));
+            vh.AddVert(child.localPosition, color32, Vector2.zero);
             id++;
         }
         // A fan from vertex 0 fills the pentagon: (0,1,2), (0,2,3), (0,3,4).
